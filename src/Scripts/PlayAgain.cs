@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayAgain : MonoBehaviour
+{
+    public virtual void OnMouseDown() 
+    {
+        Application.LoadLevel(Application.loadedLevel);
+    }
+}

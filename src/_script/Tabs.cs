@@ -1,0 +1,46 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class Tabs : MonoBehaviour
+{
+	public float moveMultiplier;
+	
+	public virtual void Start()
+	{
+		Input.multiTouchEnabled = false;
+	}
+	
+	public virtual void Update()
+	{
+		GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.angularVelocity = (float) 0;
+		if (Input.touchCount > 0)
+		{
+			if (!(Input.GetTouch(0).position.x >= Screen.width / 2))
+			{
+				float x = Camera.mainCamera.aspect * -moveMultiplier;
+				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
+				velocity.x = x;
+				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
+				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)90), (float)0.15);
+			}
+			else if (!(Input.GetTouch(0).position.x <= Screen.width / 2))
+			{
+				float x = Camera.mainCamera.aspect * moveMultiplier;
+				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
+				velocity.x = x;
+				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
+				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)(-90)), (float)0.15);
+			}
+		}
+		else
+		{
+			int num = 0;
+			Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
+			velocity.x = num;
+			GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
+			GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)0), (float)0.2);
+		}
+	}
+	
+}
