@@ -130,7 +130,7 @@ public static class Start
 
         Set(game, "startingDeck", Engine.Place(Blank("StartingDeck", 0, -4, 1, 1, false)), "wallsPrefab", walls, "lead", lead,
             "top", Child(camera, Blank("Top", 0, 2, 1, 1, null)), "ball", ball, "fly", fly, "die", die, "dieSoundPrefab", dieSound,
-            "updateDefinedDelay2", second ? 0.3f : 0.1f, "firstLeadY", second ? 4f : 2.5f, "leadSpace", second ? 4f : 2.5f,
+            "updateDefinedDelay2", second ? 0.3f : 0.1f, "firstLeadY", second ? 4f : 0.3f, "leadSpace", second ? 4f : 2.5f,
             "startPoint", 5f, "speed", 1f, "flyMultiplier", 5f, "dieMultiplier", 10.5f, "leadScaleMultiplierX", second ? 2f : 1f,
             "leadScaleMultiplierY", 1f, "scoreGuiMultiplier", 0.1f, "startGuiMultiplier", 0.08f, "retryGuiTextureMultiplier", 0.002f,
             "bestOnStartGuiMultiplier", 0.06f, "wallsCount", 10f, "ScoreGUIText", score,

@@ -117,8 +117,8 @@ public class PlayGame : MonoBehaviour
         bestOffset.x = 1200;
         BestOnStartGUIText.pixelOffset = bestOffset;
         (this.GetComponent(typeof(Tabs)) as Tabs).enabled = true;
-        UpdateDefinedSecound2();
         currentLeadY = firstLeadY;
+        UpdateDefinedSecound2();
         currentSpeed = speed;
         ScoreGUIText.active = true;
         ScoreGUIText.fontSize = (int)(Camera.mainCamera.pixelWidth * scoreGuiMultiplier);

@@ -115,8 +115,8 @@ public class PlayGame2 : MonoBehaviour
 		pixelOffset.x = num;
 		BestOnStartGUIText.pixelOffset = pixelOffset;
 		((Tabs2) GetComponent(typeof(Tabs2))).enabled = true;
-		UpdateDefinedSecound2();
 		currentLeadY = firstLeadY;
+		UpdateDefinedSecound2();
 		currentSpeed = speed;
 		ScoreGUIText.active = true;
 		ScoreGUIText.fontSize = (int) (Camera.mainCamera.pixelWidth * scoreGuiMultiplier);
