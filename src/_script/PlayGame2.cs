@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class PlayGame2 : MonoBehaviour
@@ -72,7 +71,7 @@ public class PlayGame2 : MonoBehaviour
 		StartGUIText.fontSize = (int) (Camera.mainCamera.pixelWidth * startGuiMultiplier);
 		BestOnStartGUIText.fontSize = (int) (Camera.mainCamera.pixelWidth * bestOnStartGuiMultiplier);
 		GameOverGUIText.fontSize = (int) (Camera.mainCamera.pixelWidth * startGuiMultiplier);
-		BestOnStartGUIText.text = RuntimeServices.op_Addition("Best: ", bestScore);
+		BestOnStartGUIText.text = "Best: " + bestScore;
 		
 		float playAgainWidth = (float) 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		Rect playAgainInset = PlayAgainGUITexture.pixelInset;
@@ -137,7 +136,7 @@ public class PlayGame2 : MonoBehaviour
 		{
 			EncryptedPlayerPrefs.SetFloat("Best", scoreEarned);
 			PlayerPrefs.Save();
-			BestOnStartGUIText.text = RuntimeServices.op_Addition("New Best: ", EncryptedPlayerPrefs.GetFloat("Best"));
+			BestOnStartGUIText.text = "New Best: " + EncryptedPlayerPrefs.GetFloat("Best");
 			Color magenta = Color.magenta;
 			BestOnStartGUIText.color = magenta;
 		}

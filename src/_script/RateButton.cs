@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class RateButton : MonoBehaviour
@@ -9,7 +8,7 @@ public class RateButton : MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		Application.OpenURL(RuntimeServices.op_Addition("market://details?id=", bundleIdentifier));
+		Application.OpenURL("market://details?id=" + bundleIdentifier);
 	}
 	
 }
