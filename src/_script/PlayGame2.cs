@@ -215,7 +215,7 @@ public class PlayGame2 : MonoBehaviour
 	
 	public virtual void UpdateDefinedSecound()
 	{
-		StartCoroutine_Auto(UpdateDefinedGo());
+		StartCoroutine(UpdateDefinedGo());
 	}
 	
 	public virtual IEnumerator UpdateDefinedGo()
@@ -230,7 +230,7 @@ public class PlayGame2 : MonoBehaviour
 	
 	public virtual void UpdateDefinedSecound2()
 	{
-		StartCoroutine_Auto(UpdateDefinedGo2());
+		StartCoroutine(UpdateDefinedGo2());
 	}
 	
 	public virtual IEnumerator UpdateDefinedGo2()

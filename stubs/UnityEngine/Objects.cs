@@ -153,11 +153,6 @@ namespace UnityEngine
         {
             Engine.StartCoroutine(this, routine);
         }
-
-        public void StartCoroutine_Auto(System.Collections.IEnumerator routine)
-        {
-            StartCoroutine(routine);
-        }
     }
 
     public class Transform : Component
