@@ -166,7 +166,7 @@ public class PlayGame : MonoBehaviour
 
             if (!isPlayedDie)
             {
-                DontDestroyOnLoad((GameObject)Instantiate( dieSoundPrefab ));
+                DontDestroyOnLoad(Instantiate( dieSoundPrefab ));
                 isPlayedDie = true;
             }
         }

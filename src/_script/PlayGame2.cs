@@ -12,8 +12,8 @@ public class PlayGame2 : MonoBehaviour
 	public GameObject ball;
 	public GameObject fly;
 	public GameObject die;
-	public float updateDefinedDelay = (float) 0.3;
-	public float updateDefinedDelay2 = (float) 0.03;
+	public float updateDefinedDelay = 0.3f;
+	public float updateDefinedDelay2 = 0.03f;
 	public float firstLeadY;
 	public float leadSpace;
 	public float startPoint;
@@ -62,7 +62,7 @@ public class PlayGame2 : MonoBehaviour
 	private bool died;
 	private bool isPlayedDie;
 	private float currentLeadY;
-	private float currentWall = (float) 1;
+	private float currentWall = 1;
 	private float currentSpeed;
 	
 	public virtual void Start()
@@ -73,22 +73,22 @@ public class PlayGame2 : MonoBehaviour
 		GameOverGUIText.fontSize = (int) (Camera.mainCamera.pixelWidth * startGuiMultiplier);
 		BestOnStartGUIText.text = "Best: " + bestScore;
 		
-		float playAgainWidth = (float) 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
+		float playAgainWidth = 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		Rect playAgainInset = PlayAgainGUITexture.pixelInset;
 		playAgainInset.width = playAgainWidth;
 		PlayAgainGUITexture.pixelInset = playAgainInset;
 		
-		float playAgainHeight = (float) 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
+		float playAgainHeight = 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		playAgainInset = PlayAgainGUITexture.pixelInset;
 		playAgainInset.height = playAgainHeight;
 		PlayAgainGUITexture.pixelInset = playAgainInset;
 		
-		float rateWidth = (float) 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
+		float rateWidth = 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		Rect rateInset = RateGUITexture.pixelInset;
 		rateInset.width = rateWidth;
 		RateGUITexture.pixelInset = rateInset;
 		
-		float rateHeight = (float) 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
+		float rateHeight = 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		rateInset = RateGUITexture.pixelInset;
 		rateInset.height = rateHeight;
 		RateGUITexture.pixelInset = rateInset;
@@ -99,9 +99,9 @@ public class PlayGame2 : MonoBehaviour
 		RateGUITexture.pixelInset = rateInset;
 		
 		UpdateDefinedSecound();
-		die.transform.localScale = new Vector3(Camera.mainCamera.aspect * dieMultiplier, 0.7f, (float) 1);
-		startingDeck.transform.localScale = new Vector3(Camera.mainCamera.aspect * 10.5f, 3.13f, (float) 1);
-		top.transform.localScale = new Vector3(Camera.mainCamera.aspect * 10.5f, 0.7f, (float) 1);
+		die.transform.localScale = new Vector3(Camera.mainCamera.aspect * dieMultiplier, 0.7f, 1);
+		startingDeck.transform.localScale = new Vector3(Camera.mainCamera.aspect * 10.5f, 3.13f, 1);
+		top.transform.localScale = new Vector3(Camera.mainCamera.aspect * 10.5f, 0.7f, 1);
 	}
 	
 	public virtual void Play()
@@ -120,7 +120,7 @@ public class PlayGame2 : MonoBehaviour
 		ScoreGUIText.active = true;
 		ScoreGUIText.fontSize = (int) (Camera.mainCamera.pixelWidth * scoreGuiMultiplier);
 		GetRandomSkyBox();
-		fly.transform.localScale = new Vector3(Camera.mainCamera.aspect * flyMultiplier, (float) 1, (float) 1);
+		fly.transform.localScale = new Vector3(Camera.mainCamera.aspect * flyMultiplier, 1, 1);
 	}
 	
 	public virtual void OnApplicationPause()
@@ -151,12 +151,12 @@ public class PlayGame2 : MonoBehaviour
 	{
 		if (died)
 		{
-			float bestX = Mathf.Lerp(GameOverGUIText.pixelOffset.x, (float) 0, 0.48f);
+			float bestX = Mathf.Lerp(GameOverGUIText.pixelOffset.x, 0, 0.48f);
 			Vector2 bestOffset = BestOnStartGUIText.pixelOffset;
 			bestOffset.x = bestX;
 			BestOnStartGUIText.pixelOffset = bestOffset;
 			
-			float gameOverX = Mathf.Lerp(GameOverGUIText.pixelOffset.x, (float) 0, 0.4f);
+			float gameOverX = Mathf.Lerp(GameOverGUIText.pixelOffset.x, 0, 0.4f);
 			Vector2 gameOverOffset = GameOverGUIText.pixelOffset;
 			gameOverOffset.x = gameOverX;
 			GameOverGUIText.pixelOffset = gameOverOffset;
@@ -235,8 +235,8 @@ public class PlayGame2 : MonoBehaviour
 	
 	public virtual IEnumerator UpdateDefinedGo2()
 	{
-		GameObject currentLeadTransform = (GameObject) Instantiate(lead, new Vector3(UnityEngine.Random.Range(-Camera.mainCamera.aspect * 2.85f, Camera.mainCamera.aspect * 2.85f), currentLeadY, (float) 0), Quaternion.identity);
-		currentLeadTransform.transform.localScale = new Vector3(Camera.mainCamera.aspect * 2 * leadScaleMultiplierX, 0.3f * leadScaleMultiplierY, (float) 1);
+		GameObject currentLeadTransform = (GameObject) Instantiate(lead, new Vector3(UnityEngine.Random.Range(-Camera.mainCamera.aspect * 2.85f, Camera.mainCamera.aspect * 2.85f), currentLeadY, 0), Quaternion.identity);
+		currentLeadTransform.transform.localScale = new Vector3(Camera.mainCamera.aspect * 2 * leadScaleMultiplierX, 0.3f * leadScaleMultiplierY, 1);
 		currentLeadY += leadSpace;
 		yield return new WaitForSeconds(updateDefinedDelay2);
 		UpdateDefinedSecound2();

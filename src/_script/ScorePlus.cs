@@ -9,7 +9,7 @@ public class ScorePlus : MonoBehaviour
 	{
 		if (col.tag == "Player")
 		{
-			((PlayGame2) ((PlayGame2) Camera.main.transform.GetComponent(typeof(PlayGame2)))).ScorePlus();
+			((PlayGame2) Camera.main.transform.GetComponent(typeof(PlayGame2))).ScorePlus();
 		}
 	}
 	

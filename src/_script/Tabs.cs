@@ -13,7 +13,7 @@ public class Tabs : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.angularVelocity = (float) 0;
+		GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.angularVelocity = 0;
 		if (Input.touchCount > 0)
 		{
 			if (!(Input.GetTouch(0).position.x >= Screen.width / 2))
@@ -22,7 +22,7 @@ public class Tabs : MonoBehaviour
 				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
 				velocity.x = x;
 				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
-				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)90), (float)0.15);
+				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, 90), 0.15f);
 			}
 			else if (!(Input.GetTouch(0).position.x <= Screen.width / 2))
 			{
@@ -30,7 +30,7 @@ public class Tabs : MonoBehaviour
 				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
 				velocity.x = x;
 				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
-				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)(-90)), (float)0.15);
+				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, -90), 0.15f);
 			}
 		}
 		else
@@ -39,7 +39,7 @@ public class Tabs : MonoBehaviour
 			Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
 			velocity.x = num;
 			GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
-			GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)0), (float)0.2);
+			GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, 0), 0.2f);
 		}
 	}
 	

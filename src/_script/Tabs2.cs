@@ -14,7 +14,7 @@ public class Tabs2 : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.angularVelocity = (float) 0;
+		GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.angularVelocity = 0;
 		float y = speed;
 		Vector2 upVelocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
 		upVelocity.y = y;
@@ -27,7 +27,7 @@ public class Tabs2 : MonoBehaviour
 				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
 				velocity.x = x;
 				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
-				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)90), (float)0.15);
+				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, 90), 0.15f);
 			}
 			else if (!(Input.GetTouch(0).position.x <= Screen.width / 2))
 			{
@@ -35,7 +35,7 @@ public class Tabs2 : MonoBehaviour
 				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
 				velocity.x = x;
 				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
-				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)(-90)), (float)0.15);
+				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, -90), 0.15f);
 			}
 		}
 		else
@@ -44,7 +44,7 @@ public class Tabs2 : MonoBehaviour
 			Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
 			velocity.x = num;
 			GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
-			GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler((float)0, (float)0, (float)0), (float)0.2);
+			GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, 0), 0.2f);
 		}
 	}
 	

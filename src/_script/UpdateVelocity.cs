@@ -14,7 +14,7 @@ public class UpdateVelocity : MonoBehaviour
 		{
 			if (!concluseBool)
 			{
-				concluse = (float) 0.0001;
+				concluse = 0.0001f;
 				concluseBool = true;
 			}
 		}
@@ -26,7 +26,7 @@ public class UpdateVelocity : MonoBehaviour
 		{
 			if (!(concluse >= Time.deltaTime))
 			{
-				concluse = (float) 0;
+				concluse = 0;
 			}
 			else
 			{

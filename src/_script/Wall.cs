@@ -7,7 +7,7 @@ public class Wall : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		transform.localScale = new Vector3(Camera.mainCamera.aspect * 1.66f, (float) 1, (float) 1);
+		transform.localScale = new Vector3(Camera.mainCamera.aspect * 1.66f, 1, 1);
 	}
 	
 }
