@@ -213,7 +213,7 @@ public class PlayGame : MonoBehaviour
     {
         if (currentWall < wallsCount)
         {
-            GameObject currentWallTransform = (GameObject)Instantiate( wallsPrefab, new Vector3(0, currentWall*11.08f + 5, 0), Quaternion.identity );
+            Instantiate( wallsPrefab, new Vector3(0, currentWall*11.08f + 5, 0), Quaternion.identity );
             currentWall += 1;
         }
 

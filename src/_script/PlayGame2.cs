@@ -73,29 +73,24 @@ public class PlayGame2 : MonoBehaviour
 		GameOverGUIText.fontSize = (int) (Camera.mainCamera.pixelWidth * startGuiMultiplier);
 		BestOnStartGUIText.text = "Best: " + bestScore;
 		
-		float playAgainWidth = 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		Rect playAgainInset = PlayAgainGUITexture.pixelInset;
-		playAgainInset.width = playAgainWidth;
+		playAgainInset.width = 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		PlayAgainGUITexture.pixelInset = playAgainInset;
 		
-		float playAgainHeight = 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		playAgainInset = PlayAgainGUITexture.pixelInset;
-		playAgainInset.height = playAgainHeight;
+		playAgainInset.height = 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		PlayAgainGUITexture.pixelInset = playAgainInset;
 		
-		float rateWidth = 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		Rect rateInset = RateGUITexture.pixelInset;
-		rateInset.width = rateWidth;
+		rateInset.width = 220 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		RateGUITexture.pixelInset = rateInset;
 		
-		float rateHeight = 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		rateInset = RateGUITexture.pixelInset;
-		rateInset.height = rateHeight;
+		rateInset.height = 90 * retryGuiTextureMultiplier * Camera.mainCamera.pixelWidth;
 		RateGUITexture.pixelInset = rateInset;
 		
-		float rateY = Camera.mainCamera.pixelHeight * -0.1586f;
 		rateInset = RateGUITexture.pixelInset;
-		rateInset.y = rateY;
+		rateInset.y = Camera.mainCamera.pixelHeight * -0.1586f;
 		RateGUITexture.pixelInset = rateInset;
 		
 		UpdateDefinedSecound();
@@ -109,9 +104,8 @@ public class PlayGame2 : MonoBehaviour
 		((AdmobScript) GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(AdmobScript))).playing = true;
 		startedGame = true;
 		StartGUIText.active = false;
-		int num = 1200;
 		Vector2 pixelOffset = BestOnStartGUIText.pixelOffset;
-		pixelOffset.x = num;
+		pixelOffset.x = 1200;
 		BestOnStartGUIText.pixelOffset = pixelOffset;
 		((Tabs2) GetComponent(typeof(Tabs2))).enabled = true;
 		currentLeadY = firstLeadY;
@@ -137,8 +131,7 @@ public class PlayGame2 : MonoBehaviour
 			EncryptedPlayerPrefs.SetFloat("Best", scoreEarned);
 			PlayerPrefs.Save();
 			BestOnStartGUIText.text = "New Best: " + EncryptedPlayerPrefs.GetFloat("Best");
-			Color magenta = Color.magenta;
-			BestOnStartGUIText.color = magenta;
+			BestOnStartGUIText.color = Color.magenta;
 		}
 	}
 	
@@ -151,24 +144,20 @@ public class PlayGame2 : MonoBehaviour
 	{
 		if (died)
 		{
-			float bestX = Mathf.Lerp(GameOverGUIText.pixelOffset.x, 0, 0.48f);
 			Vector2 bestOffset = BestOnStartGUIText.pixelOffset;
-			bestOffset.x = bestX;
+			bestOffset.x = Mathf.Lerp(GameOverGUIText.pixelOffset.x, 0, 0.48f);
 			BestOnStartGUIText.pixelOffset = bestOffset;
 			
-			float gameOverX = Mathf.Lerp(GameOverGUIText.pixelOffset.x, 0, 0.4f);
 			Vector2 gameOverOffset = GameOverGUIText.pixelOffset;
-			gameOverOffset.x = gameOverX;
+			gameOverOffset.x = Mathf.Lerp(GameOverGUIText.pixelOffset.x, 0, 0.4f);
 			GameOverGUIText.pixelOffset = gameOverOffset;
 			
-			float playAgainX = Mathf.Lerp(PlayAgainGUITexture.pixelInset.x, PlayAgainGUITexture.pixelInset.width / -2 - 3, 0.32f);
 			Rect playAgainInset = PlayAgainGUITexture.pixelInset;
-			playAgainInset.x = playAgainX;
+			playAgainInset.x = Mathf.Lerp(PlayAgainGUITexture.pixelInset.x, PlayAgainGUITexture.pixelInset.width / -2 - 3, 0.32f);
 			PlayAgainGUITexture.pixelInset = playAgainInset;
 			
-			float rateX = Mathf.Lerp(PlayAgainGUITexture.pixelInset.x, PlayAgainGUITexture.pixelInset.width / -2 - 3, 0.2f);
 			Rect rateInset = RateGUITexture.pixelInset;
-			rateInset.x = rateX;
+			rateInset.x = Mathf.Lerp(PlayAgainGUITexture.pixelInset.x, PlayAgainGUITexture.pixelInset.width / -2 - 3, 0.2f);
 			RateGUITexture.pixelInset = rateInset;
 			
 			ball.SetActive(false);
@@ -198,8 +187,7 @@ public class PlayGame2 : MonoBehaviour
 				ScoreGUIText.text = scoreEarned.ToString();
 				if (!(bestScore >= scoreEarned))
 				{
-					Color green = Color.green;
-					ScoreGUIText.color = green;
+					ScoreGUIText.color = Color.green;
 				}
 			}
 			if (started)

@@ -18,26 +18,23 @@ public class Tabs : MonoBehaviour
 		{
 			if (!(Input.GetTouch(0).position.x >= Screen.width / 2))
 			{
-				float x = Camera.mainCamera.aspect * -moveMultiplier;
 				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
-				velocity.x = x;
+				velocity.x = Camera.mainCamera.aspect * -moveMultiplier;
 				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
 				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, 90), 0.15f);
 			}
 			else if (!(Input.GetTouch(0).position.x <= Screen.width / 2))
 			{
-				float x = Camera.mainCamera.aspect * moveMultiplier;
 				Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
-				velocity.x = x;
+				velocity.x = Camera.mainCamera.aspect * moveMultiplier;
 				GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
 				GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, -90), 0.15f);
 			}
 		}
 		else
 		{
-			int num = 0;
 			Vector2 velocity = GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity;
-			velocity.x = num;
+			velocity.x = 0;
 			GameObject.FindGameObjectWithTag("Player").transform.rigidbody2D.velocity = velocity;
 			GameObject.FindGameObjectWithTag("Player").transform.rotation = Quaternion.Lerp(GameObject.FindGameObjectWithTag("Player").transform.rotation, Quaternion.Euler(0, 0, 0), 0.2f);
 		}
