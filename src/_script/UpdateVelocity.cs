@@ -5,39 +5,39 @@ using System;
 public class UpdateVelocity : MonoBehaviour
 {
 	public float forceAdd;
-	private float concluse;
-	private bool concluseBool;
+	private float stopTimer;
+	private bool stopped;
 	
 	public virtual void Update()
 	{
 		if (rigidbody2D.velocity.y < 0.01f || !(rigidbody2D.velocity.y <= -0.01f))
 		{
-			if (!concluseBool)
+			if (!stopped)
 			{
-				concluse = 0.0001f;
-				concluseBool = true;
+				stopTimer = 0.0001f;
+				stopped = true;
 			}
 		}
 		if (rigidbody2D.velocity.y > 0.01f || !(rigidbody2D.velocity.y >= -0.01f))
 		{
-			concluseBool = false;
+			stopped = false;
 		}
-		if (concluse != 0)
+		if (stopTimer != 0)
 		{
-			if (!(concluse >= Time.deltaTime))
+			if (!(stopTimer >= Time.deltaTime))
 			{
-				concluse = 0;
+				stopTimer = 0;
 			}
 			else
 			{
-				concluse -= Time.deltaTime;
+				stopTimer -= Time.deltaTime;
 			}
 		}
-		else if (concluseBool)
+		else if (stopped)
 		{
 			rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, forceAdd);
 			audio.Play();
-			concluseBool = false;
+			stopped = false;
 		}
 	}
 	
