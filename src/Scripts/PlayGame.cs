@@ -229,22 +229,22 @@ public class PlayGame : MonoBehaviour
 
     public virtual IEnumerator UpdateDefinedGo2() 
     {
-        GameObject currentLeadTransform = null;
+        GameObject currentLead = null;
         if (lastHighLead == 0)
             if (Random.Range(0, 10) == 5) 
             {
-                currentLeadTransform = (GameObject)Instantiate( highLead, new Vector3(Random.Range(-Camera.mainCamera.aspect*2.85f, Camera.mainCamera.aspect*2.85f), currentLeadY, 0), Quaternion.identity );
+                currentLead = (GameObject)Instantiate( highLead, new Vector3(Random.Range(-Camera.mainCamera.aspect*2.85f, Camera.mainCamera.aspect*2.85f), currentLeadY, 0), Quaternion.identity );
                 lastHighLead = minimumHighLeadRange;
             }
             else
-                currentLeadTransform = (GameObject)Instantiate( lead, new Vector3(Random.Range(-Camera.mainCamera.aspect*2.85f, Camera.mainCamera.aspect*2.85f), currentLeadY, 0), Quaternion.identity );
+                currentLead = (GameObject)Instantiate( lead, new Vector3(Random.Range(-Camera.mainCamera.aspect*2.85f, Camera.mainCamera.aspect*2.85f), currentLeadY, 0), Quaternion.identity );
         else
         {
-            currentLeadTransform = (GameObject)Instantiate( lead, new Vector3(Random.Range(-Camera.mainCamera.aspect*2.85f, Camera.mainCamera.aspect*2.85f), currentLeadY, 0), Quaternion.identity );
+            currentLead = (GameObject)Instantiate( lead, new Vector3(Random.Range(-Camera.mainCamera.aspect*2.85f, Camera.mainCamera.aspect*2.85f), currentLeadY, 0), Quaternion.identity );
             lastHighLead--;
         }
         
-        currentLeadTransform.transform.localScale = new Vector3(Camera.mainCamera.aspect * 2*leadScaleMultiplierX, 0.3f*leadScaleMultiplierY, 1);
+        currentLead.transform.localScale = new Vector3(Camera.mainCamera.aspect * 2*leadScaleMultiplierX, 0.3f*leadScaleMultiplierY, 1);
         currentLeadY += leadSpace;
 
         yield return new WaitForSeconds( updateDefinedDelay2 );

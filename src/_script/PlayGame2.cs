@@ -223,8 +223,8 @@ public class PlayGame2 : MonoBehaviour
 	
 	public virtual IEnumerator UpdateDefinedGo2()
 	{
-		GameObject currentLeadTransform = (GameObject) Instantiate(lead, new Vector3(UnityEngine.Random.Range(-Camera.mainCamera.aspect * 2.85f, Camera.mainCamera.aspect * 2.85f), currentLeadY, 0), Quaternion.identity);
-		currentLeadTransform.transform.localScale = new Vector3(Camera.mainCamera.aspect * 2 * leadScaleMultiplierX, 0.3f * leadScaleMultiplierY, 1);
+		GameObject currentLead = (GameObject) Instantiate(lead, new Vector3(UnityEngine.Random.Range(-Camera.mainCamera.aspect * 2.85f, Camera.mainCamera.aspect * 2.85f), currentLeadY, 0), Quaternion.identity);
+		currentLead.transform.localScale = new Vector3(Camera.mainCamera.aspect * 2 * leadScaleMultiplierX, 0.3f * leadScaleMultiplierY, 1);
 		currentLeadY += leadSpace;
 		yield return new WaitForSeconds(updateDefinedDelay2);
 		UpdateDefinedSecound2();
